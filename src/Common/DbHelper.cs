@@ -11,7 +11,7 @@ namespace DorvaRex.Common
         /// <summary>
         /// EvbeVexFlash 数据库连接字符串
         /// </summary>
-        public static readonly string EvbeVexFlash_ConnectString = "server=203.0.113.10,1433;Database=flash_db;User ID=<db-user>;Password=<db-password>;Pooling=True";
+        public static readonly string EvbeVexFlash_ConnectString = DorvaRex.Properties.Settings.Default.EvbeVexFlash_ConnectString;
 
         #region -- public static DataTable GetDataTable(string ConnectionString, string cmdText, params SqlParameter[] Parameters) -- 获得数据表
         public static DataTable GetDataTable(string ConnectionString, string cmdText, params SqlParameter[] Parameters)

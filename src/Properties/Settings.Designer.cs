@@ -14,5 +14,16 @@ namespace DorvaRex.Properties
                 return defaultInstance;
             }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("server=127.0.0.1,1433;Database=flash_db;User ID=<db-user>;Password=<db-password>;Pooling=True")]
+        public string EvbeVexFlash_ConnectString
+        {
+            get
+            {
+                return ((string)(this["EvbeVexFlash_ConnectString"]));
+            }
+        }
     }
 }
