@@ -46,25 +46,27 @@ class Database:
                             raise result
 
     def batch(self, sql, params):
-        """Runs a batch with params keyed by lower-case name; yields (names, rows, count) per
-        statement, or the error that ended it."""
+        """Runs a batch with params keyed by lower-case name; gives (names, rows, count) for each
+        statement, and last the error that ended it, if one did."""
         sql = '\n'.join(l for l in sql.splitlines() if not l.strip().startswith('--'))
         proc = PROC_RE.match(sql)
         if proc:
             body = re.sub(r'^\s*BEGIN\b(.*)\bEND\s*;?\s*$', r'\1', proc.group(3), flags=re.I | re.S)
             self.procs[bare_name(proc.group(1))] = (PARAM_RE.findall(proc.group(2)), body)
-            return
+            return []
+        results = []
         with self.lock:
             for statement in statements(sql):
                 used = {n: params.get(n.lower()) for n in PARAM_RE.findall(statement)}
                 try:
                     cursor = self.conn.execute(statement, used)
-                    names = [d[0] for d in cursor.description] if cursor.description else None
-                    rows = cursor.fetchall() if names else []
-                    yield names, rows, len(rows) if names else max(cursor.rowcount, 0)
                 except sqlite3.Error as e:
-                    yield e
-                    return
+                    results.append(e)
+                    break
+                names = [d[0] for d in cursor.description] if cursor.description else None
+                rows = cursor.fetchall() if names else []
+                results.append((names, rows, len(rows) if names else max(cursor.rowcount, 0)))
+        return results
 
     def call(self, name, params):
         if name not in self.procs:
@@ -102,27 +104,13 @@ class Reader:
             out += self.take(n)
 
     def value(self):
-        """Reads one parameter's TYPE_INFO and value; returns a Python value."""
+        """Reads one parameter's TYPE_INFO and value (the types SqlClient sends for int, bit, float,
+        datetime, string and byte[] parameters); returns a Python value."""
         t = self.u8()
-        fixed = {0x30: 1, 0x32: 1, 0x34: 2, 0x38: 4, 0x7F: 8, 0x3E: 8, 0x3B: 4, 0x3D: 8, 0x3A: 4, 0x7A: 4, 0x3C: 8}
-        if t in fixed:
-            return decode(t, self.take(fixed[t]))
-        if t in (0x26, 0x68, 0x6D, 0x6E, 0x6F, 0x24):                 # INTN BITN FLTN MONEYN DATETIMN GUID
+        if t in (0x26, 0x68, 0x6D, 0x6F):                               # INTN BITN FLTN DATETIMN
             self.u8()
             n = self.u8()
             return decode(t, self.take(n)) if n else None
-        if t in (0x6A, 0x6C):                                           # DECIMALN NUMERICN
-            self.u8(); self.u8(); scale = self.u8()
-            n = self.u8()
-            if not n:
-                return None
-            raw = self.take(n)
-            number = int.from_bytes(raw[1:], 'little') / (10 ** scale)
-            return number if raw[0] else -number
-        if t in (0x28, 0x29, 0x2A, 0x2B):                               # DATE TIME DATETIME2 DATETIMEOFFSET
-            scale = 0 if t == 0x28 else self.u8()
-            n = self.u8()
-            return decode_date(t, scale, self.take(n)) if n else None
         if t in (0xE7, 0xEF, 0xA7, 0xAF, 0xA5, 0xAD):                   # character and binary types
             maxlen = self.u16()
             if t not in (0xA5, 0xAD):
@@ -139,38 +127,19 @@ class Reader:
 
 
 def decode(t, raw):
-    n = len(raw)
-    if t in (0x26, 0x30, 0x34, 0x38, 0x7F):
-        return int.from_bytes(raw, 'little', signed=n > 1)
-    if t in (0x32, 0x68):
+    if t == 0x26:
+        return int.from_bytes(raw, 'little', signed=len(raw) > 1)
+    if t == 0x68:
         return raw[0]
-    if t in (0x6D, 0x3E, 0x3B):
-        return struct.unpack('<d' if n == 8 else '<f', raw)[0]
-    if t in (0x6E, 0x3C, 0x7A):
-        money = struct.unpack('<i', raw)[0] if n == 4 else (struct.unpack('<i', raw[:4])[0] << 32) | struct.unpack('<I', raw[4:])[0]
-        return money / 10000
-    if t in (0x6F, 0x3D, 0x3A):
-        if n == 4:
-            days, minutes = struct.unpack('<HH', raw)
-            moment = datetime.datetime(1900, 1, 1) + datetime.timedelta(days=days, minutes=minutes)
-        else:
-            days, ticks = struct.unpack('<iI', raw)
-            moment = datetime.datetime(1900, 1, 1) + datetime.timedelta(days=days, milliseconds=round(ticks * 10 / 3))
-        return moment.strftime('%Y-%m-%d %H:%M:%S.%f')[:23]
-    if t == 0x24:
-        return raw.hex()
-    return raw
-
-
-def decode_date(t, scale, raw):
-    date_part = raw[-3:] if t in (0x28, 0x2A) else raw[-5:-2] if t == 0x2B else b''
-    time_len = len(raw) - (3 if t in (0x28, 0x2A) else 5 if t == 0x2B else 0)
-    moment = datetime.datetime(1, 1, 1)
-    if date_part:
-        moment += datetime.timedelta(days=int.from_bytes(date_part, 'little'))
-    if time_len:
-        moment += datetime.timedelta(microseconds=int.from_bytes(raw[:time_len], 'little') * 10 ** 6 // 10 ** scale)
-    return moment.strftime('%Y-%m-%d %H:%M:%S.%f')[:23] if t != 0x28 else moment.strftime('%Y-%m-%d')
+    if t == 0x6D:
+        return struct.unpack('<d' if len(raw) == 8 else '<f', raw)[0]
+    if len(raw) == 4:                                                   # smalldatetime
+        days, minutes = struct.unpack('<HH', raw)
+        moment = datetime.datetime(1900, 1, 1) + datetime.timedelta(days=days, minutes=minutes)
+    else:
+        days, ticks = struct.unpack('<iI', raw)
+        moment = datetime.datetime(1900, 1, 1) + datetime.timedelta(days=days, milliseconds=round(ticks * 10 / 3))
+    return moment.strftime('%Y-%m-%d %H:%M:%S.%f')[:23]
 
 
 # ---- writing the answers ----
