@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DorvaRex.Common;
 using Xunit;
@@ -85,6 +86,22 @@ namespace DorvaRex.Tests
                 Its.Call(main, "notifyIcon1_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 Assert.True(main.Visible);
                 Assert.Equal(FormWindowState.Normal, main.WindowState);
+            }
+        }
+
+        [Fact]
+        public void Job12_AboutShowsTheMessageUnderTheProgramsTitle()
+        {
+            using (Main main = new Main())
+            {
+                string title = null;
+                Its.Answer(box =>
+                {
+                    title = box.Text;
+                    box.Controls.OfType<Button>().Single(button => button.Text == "Cancel").PerformClick();
+                });
+                Its.Get<ToolStripMenuItem>(main, "帮助ToolStripMenuItem1").DropDownItems[1].PerformClick();
+                Assert.Equal(main.Text, title);
             }
         }
 
