@@ -618,14 +618,17 @@ namespace DorvaRex
             NetFlashPath = new DorvaRex.OpenNetFlash();
             NetFlashPath.Show();
             Thread MyThread = new Thread(PlayNetFlash);
-            MyThread.Start();
+            MyThread.Start(NetFlashPath);
         }
 
-        private void PlayNetFlash()
+        // Each thread waits on its own dialog and ends when that dialog closes without an address.
+        private void PlayNetFlash(object Dialog)
         {
+            DorvaRex.OpenNetFlash NetFlashPath = (DorvaRex.OpenNetFlash)Dialog;
             while (true)
             {
                 Thread.Sleep(500);
+                bool IsClosed = NetFlashPath.IsDisposed;
                 if (NetFlashPath.FilePath.Length > 0)
                 {
                     if (this.InvokeRequired)

@@ -121,8 +121,8 @@ namespace DorvaRex
         // 确定按钮
         private void BtnSure_Click(object sender, EventArgs e)
         {
-            // Trimmed and lowercased before every check, so the stored address and the derived
-            // name are lowercase.
+            // Trimmed and lowercased before every check, so the derived name is lowercase; the
+            // stored address keeps its case.
             string FullPath = txtFlashPath.Text.Trim().ToLower();
             if (FullPath.Length <= 0)
             {
@@ -139,15 +139,16 @@ namespace DorvaRex
                 MessageBox.Show("Flash网络文件格式不正确！");
                 return;
             }
-            // 读取文件名称
-            Int32 n = FullPath.LastIndexOf("/");
+            // 读取文件名称（不含查询串）
+            string UrlPath = FullPath.Split('?')[0];
+            Int32 n = UrlPath.LastIndexOf("/");
             if (n <= 0)
             {
                 MessageBox.Show("Flash网络文件格式不正确！");
                 return;
             }
 
-            string sName = FullPath.Substring(n + 1);
+            string sName = UrlPath.Substring(n + 1);
             sName = sName.Replace(".swf", "");
             if (sName.Trim().Length <= 0)
             {
@@ -156,7 +157,7 @@ namespace DorvaRex
             }
 
             this.ThreadNum = 10;
-            this.FilePath = FullPath;
+            this.FilePath = txtFlashPath.Text.Trim();
             // Downloads go to a Data folder under the application's base directory and are saved
             // with a fixed extension instead of .swf.
             this.LoacalDir = AppDomain.CurrentDomain.BaseDirectory + "Data\\";

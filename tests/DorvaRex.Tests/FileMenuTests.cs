@@ -40,9 +40,13 @@ namespace DorvaRex.Tests
         public void Job8_OpenWebFlashChecksTheAddressThenDownloadsPlaysAndLogsIt()
         {
             Its.Clean();
+            File.Copy(Path.Combine(Sites.WebRoot, "games", "3.swf"), Path.Combine(Sites.WebRoot, "games", "Race.swf"), true);
             using (Main main = Its.LoadedMain())
             {
                 main.Show();
+                // A dialog cancelled first leaves nothing waiting to take the next dialog's address.
+                Its.Call(main, "打开网络FlashToolStripMenuItem_Click", null, EventArgs.Empty);
+                Its.Call(Its.Get<OpenNetFlash>(main, "NetFlashPath"), "BtnEsc_Click", null, EventArgs.Empty);
                 Its.Call(main, "打开网络FlashToolStripMenuItem_Click", null, EventArgs.Empty);
                 OpenNetFlash dialog = Its.Get<OpenNetFlash>(main, "NetFlashPath");
                 TextBox address = Its.Get<TextBox>(dialog, "txtFlashPath");
@@ -63,6 +67,17 @@ namespace DorvaRex.Tests
                 Assert.True(Its.Until(() => Its.Get<MyAxShockwaveFlash>(main, "axShockwaveFlash1").Movie == local));
                 Assert.Equal(File.ReadAllBytes(Path.Combine(Sites.WebRoot, "games", "3.swf")), File.ReadAllBytes(local));
                 Assert.StartsWith("3|" + local + "|", FlashDownLoad.GetGameLog().Single());
+                Its.Until(() => false, 1);
+                Assert.Single(File.ReadAllLines(StandIns.BaseDir + "Game.log"));
+
+                // The address keeps its case; the local name leaves the query out.
+                Its.Call(main, "打开网络FlashToolStripMenuItem_Click", null, EventArgs.Empty);
+                dialog = Its.Get<OpenNetFlash>(main, "NetFlashPath");
+                Its.Get<TextBox>(dialog, "txtFlashPath").Text = "http://127.0.0.1/games/Race.swf?v=1";
+                Its.Call(dialog, "BtnSure_Click", null, EventArgs.Empty);
+                local = StandIns.BaseDir + "Data\\race.EvbeVex";
+                Assert.True(Its.Until(() => Its.Get<MyAxShockwaveFlash>(main, "axShockwaveFlash1").Movie == local));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(Sites.WebRoot, "games", "Race.swf")), File.ReadAllBytes(local));
             }
         }
     }
