@@ -458,7 +458,7 @@ namespace DorvaRex
 
         private void ParentNode(TreeNode ParentTreeNode, int Times)
         {
-            if (ParentTreeNode.FirstNode.Name == "Loading")
+            if (ParentTreeNode.FirstNode != null && ParentTreeNode.FirstNode.Name == "Loading")
             {
                 ParentTreeNode.FirstNode.Remove();
                 if (ParentTreeNode.GetNodeCount(false) <= 0)
@@ -579,6 +579,7 @@ namespace DorvaRex
 
         private void 展开折叠ToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (treeView1.SelectedNode == null) return;
             CurrSelectNode = treeView1.SelectedNode;
             TreeViewClickTimes = 1;
             AyscTimerAsycGetDataType = 2;
@@ -587,6 +588,7 @@ namespace DorvaRex
 
         private void 打开FlashToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (treeView1.SelectedNode == null || treeView1.SelectedNode.Level == 0) return;
             ChildrenNode(treeView1.SelectedNode);
         }
 
@@ -639,7 +641,7 @@ namespace DorvaRex
                     else DownLoadNetFlash(NetFlashPath.ThreadNum, NetFlashPath.FilePath, NetFlashPath.LoacalDir, NetFlashPath.FileName, NetFlashPath.ExtName);
                     NetFlashPath = null;
                 }
-                if (NetFlashPath == null) break;
+                if (NetFlashPath == null || IsClosed) break;
             }
         }
 

@@ -49,6 +49,30 @@ namespace DorvaRex.Tests
                 Assert.Equal("俄罗斯方块经典版之无尽挑战模式", category.Nodes[0].ToolTipText);
                 Assert.Equal("连连看", category.Nodes[1].Text);
                 Assert.Equal("http://127.0.0.1/games/2.swf", FlashDownLoad.DicFlashInfo[2].NetPath);
+
+                // After a right-click on empty space the tree's menu has no node to act on; "open"
+                // on a category (enabled here: Mono raises no right-button MouseClick) does nothing.
+                TreeView tree = Its.Get<TreeView>(main, "treeView1");
+                Its.Call(main, "treeView1_MouseClick", tree, new MouseEventArgs(MouseButtons.Right, 1, 5, tree.Height - 5, 0));
+                Assert.Null(tree.SelectedNode);
+                Its.Call(main, "打开FlashToolStripMenuItem_Click", null, EventArgs.Empty);
+                Its.Call(main, "展开折叠ToolStripMenuItem_Click", null, EventArgs.Empty);
+                Its.Call(main, "timer_AsycGetData_Tick", main, EventArgs.Empty);
+                tree.SelectedNode = category;
+                Its.Call(main, "打开FlashToolStripMenuItem_Click", null, EventArgs.Empty);
+
+                // A category whose games did not come can be opened again.
+                Sites.StopDatabase();
+                try
+                {
+                    TreeNode empty = OpenCategory(main, "2");
+                    OpenCategory(main, "2");
+                    Assert.Empty(empty.Nodes);
+                }
+                finally
+                {
+                    Sites.StartDatabase();
+                }
             }
         }
 
