@@ -20,7 +20,10 @@ namespace DorvaRex.Common
                 return "";
             inputStr = inputStr.Trim();
             byte[] bytes = Encoding.Unicode.GetBytes(inputStr);
-            if (bytes.Length > len)
+            int width = 0;
+            for (int i = 1; i < bytes.Length; i += 2)
+                width += bytes[i] == 0 ? 1 : 2;
+            if (width > len)
             {
                 int count = len - appendStr.Length;
                 int num = 0;

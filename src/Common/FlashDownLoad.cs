@@ -90,7 +90,9 @@ namespace DorvaRex.Common
                         string Log = Reader.ReadLine().Trim();
                         if (Log.Length > 0)
                         {
-                            string MD5Log = Bll.NewMd5Decrypt(Log);
+                            string MD5Log;
+                            try { MD5Log = Bll.NewMd5Decrypt(Log); }
+                            catch { continue; }
                             string[] Info = MD5Log.Split('|');
                             if (Info.Length == 3)
                             {

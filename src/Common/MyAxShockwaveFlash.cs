@@ -80,7 +80,7 @@ namespace DorvaRex.Common
                         break;
                 }
             }
-            return false;
+            return base.ProcessCmdKey(ref msg, keyData);
         }
     }
 }
