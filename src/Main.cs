@@ -20,7 +20,7 @@ namespace DorvaRex
 
         /***A.移动窗体的消息宏***/
         private const int WM_NCHITTEST = 0x84;
-        private const int WM_NCLBUTTONDBLCLK = 0x0203;
+        private const int WM_LBUTTONDBLCLK = 0x0203;
         private const int HTLEFT = 10;
         private const int HTRIGHT = 11;
         private const int HTTOP = 12;
@@ -305,9 +305,7 @@ namespace DorvaRex
         //按ESC键还原最大化的窗口
         private void Main_KeyUp(object sender, KeyEventArgs e)
         {
-            int keyvalue = e.KeyValue;
-
-            if (keyvalue == 27)
+            if (e.KeyCode == Keys.Escape)
             {
                 if (this.WindowState == FormWindowState.Maximized)
                     this.WindowState = FormWindowState.Normal;

@@ -15,9 +15,9 @@ namespace DorvaRex.Common
         private const int SC_CLOSE = 0xF060;
         private const int SC_MINIMIZE = 0xF020;
         private const int SC_MAXIMIZE = 0xF030;
-        private const int SC_NORMMIZE = 0xF120;
+        private const int SC_RESTORE = 0xF120;
         private const int WM_RBUTTONDOWN = 0x0204;
-        private const int WM_NCLBUTTONDBLCLK = 0x0203;
+        private const int WM_LBUTTONDBLCLK = 0x0203;
         private const int WM_LBUTTONDOWN = 0x0201;
         protected override void WndProc(ref Message m)
         {
@@ -27,7 +27,7 @@ namespace DorvaRex.Common
                 {
                     case WM_RBUTTONDOWN:
                         break;
-                    case WM_NCLBUTTONDBLCLK:
+                    case WM_LBUTTONDBLCLK:
                         IsDoubleClick = true;
                         if (this.IsFullScreen)
                         {
@@ -62,9 +62,9 @@ namespace DorvaRex.Common
         }
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            int WM_KEYDOWN = 256;
-            int WM_SYSKEYDOWN = 260;
-            if (msg.Msg == WM_KEYDOWN | msg.Msg == WM_SYSKEYDOWN)
+            const int WM_KEYDOWN = 0x0100;
+            const int WM_SYSKEYDOWN = 0x0104;
+            if (msg.Msg == WM_KEYDOWN || msg.Msg == WM_SYSKEYDOWN)
             {
                 switch (keyData)
                 {
