@@ -59,7 +59,7 @@ namespace DorvaRex.Common
         {
             return Bll.StringLeft(inputStr, len, "");
         }
-        public static string NewMd5Encrypt(string strSource)
+        public static string DesEncrypt(string strSource)
         {
             //把字符串放到byte数组中
             byte[] bytIn = System.Text.Encoding.Default.GetBytes(strSource);
@@ -76,7 +76,7 @@ namespace DorvaRex.Common
             cs.FlushFinalBlock();
             return Convert.ToBase64String(ms.ToArray());
         }
-        public static string NewMd5Decrypt(string Source)
+        public static string DesDecrypt(string Source)
         {
             byte[] byEnc = Convert.FromBase64String(Source);
             byte[] byKey = new byte[] { 0x11, 0x22, 0x33, 0x44, 0x55, 0x66, 0x77, 0x88 };

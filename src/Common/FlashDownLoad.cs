@@ -12,7 +12,7 @@ namespace DorvaRex.Common
         /// <summary>
         /// 日志加密密钥
         /// </summary>
-        private static readonly string MD5Key = "LOG_KEY_PLACEHOLDER";
+        private static readonly string LogKey = "LOG_KEY_PLACEHOLDER";
         /// <summary>
         /// Flash游戏信息集合
         /// </summary>
@@ -62,7 +62,7 @@ namespace DorvaRex.Common
         {
             try
             {
-                string Log = Bll.NewMd5Encrypt(Title + "|" + FileName + "|" + MD5Key);
+                string Log = Bll.DesEncrypt(Title + "|" + FileName + "|" + LogKey);
                 string FilePath = AppDomain.CurrentDomain.BaseDirectory + "Game.log";
                 StreamWriter Writer = new StreamWriter(FilePath, true, System.Text.Encoding.Default);
                 Writer.WriteLine(Log);
@@ -90,16 +90,16 @@ namespace DorvaRex.Common
                         string Log = Reader.ReadLine().Trim();
                         if (Log.Length > 0)
                         {
-                            string MD5Log;
-                            try { MD5Log = Bll.NewMd5Decrypt(Log); }
+                            string PlainLog;
+                            try { PlainLog = Bll.DesDecrypt(Log); }
                             catch { continue; }
-                            string[] Info = MD5Log.Split('|');
+                            string[] Info = PlainLog.Split('|');
                             if (Info.Length == 3)
                             {
-                                if (!Stack_Log.Contains(MD5Log))
+                                if (!Stack_Log.Contains(PlainLog))
                                 {
                                     if (File.Exists(Info[1]))
-                                        Stack_Log.Push(MD5Log);
+                                        Stack_Log.Push(PlainLog);
                                 }
                             }
                         }
