@@ -351,17 +351,17 @@ namespace DorvaRex
         private void FunDelegateInitFlashType()
         {
             treeView1.Nodes.Clear();
-            Stack<string> ALDETROLog = FlashDownLoad.GetGameLog();
-            if (ALDETROLog.Count > 0)
+            Stack<string> GameLog = FlashDownLoad.GetGameLog();
+            if (GameLog.Count > 0)
             {
                 TreeNode ParentNode = new TreeNode();
                 ParentNode.Text = "我玩过的小游戏";
                 ParentNode.Name = "-1";
                 treeView1.Nodes.Add(ParentNode);
-                while (ALDETROLog.Count > 0)
+                while (GameLog.Count > 0)
                 {
                     TreeNode NodeChild = new TreeNode();
-                    string[] NodeArrary = ALDETROLog.Pop().Split('|');
+                    string[] NodeArrary = GameLog.Pop().Split('|');
                     NodeChild.Text = NodeArrary[0];
                     NodeChild.Name = NodeArrary[1];
                     ParentNode.Nodes.Add(NodeChild);
@@ -775,12 +775,12 @@ namespace DorvaRex
         {
             TreeNode currNode = e.Node;
             if (currNode == null) return;
-            int TempInt = 0;
-            if (!int.TryParse(currNode.Name, out TempInt)) TempInt = 0;
-            if (TempInt == -1)
+            int NodeID = 0;
+            if (!int.TryParse(currNode.Name, out NodeID)) NodeID = 0;
+            if (NodeID == -1)
             {
             }
-            else if (TempInt > 0)
+            else if (NodeID > 0)
             {
                 CurrSelectNode = currNode;
                 TreeViewClickTimes = 2;

@@ -26,26 +26,25 @@ namespace DorvaRex.Common
             if (width > len)
             {
                 int count = len - appendStr.Length;
-                int num = 0;
-                int num2 = 0;
-                for (int i = 0; i < bytes.Length; i++)
+                int cutWidth = 0;
+                int cutLength = 0;
+                for (int i = 1; i < bytes.Length; i += 2)
                 {
-                    i++;
                     if (bytes[i] == 0)
                     {
-                        num++;
+                        cutWidth++;
                     }
                     else
                     {
-                        num += 2;
+                        cutWidth += 2;
                     }
-                    if (num > count)
+                    if (cutWidth > count)
                     {
                         break;
                     }
-                    num2++;
+                    cutLength++;
                 }
-                return inputStr.Substring(0, num2) + appendStr;
+                return inputStr.Substring(0, cutLength) + appendStr;
             }
             return inputStr;
         }

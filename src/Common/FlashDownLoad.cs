@@ -33,10 +33,10 @@ namespace DorvaRex.Common
                     {
                         HttpWebRequest FlashRequest = (HttpWebRequest)WebRequest.Create(TempFlash.NetPath);
                         HttpWebResponse FlashReponse = (HttpWebResponse)FlashRequest.GetResponse();
-                        bool isnot = File.ReadAllBytes(AppDomain.CurrentDomain.BaseDirectory + @"Data\" + TempFlash.FlashID + ".EvbeVex").LongLength == FlashReponse.ContentLength;
+                        bool SameLength = File.ReadAllBytes(AppDomain.CurrentDomain.BaseDirectory + @"Data\" + TempFlash.FlashID + ".EvbeVex").LongLength == FlashReponse.ContentLength;
                         FlashRequest.Abort();
                         FlashReponse.Close();
-                        return !isnot;
+                        return !SameLength;
                     }
                     else
                     {

@@ -16,8 +16,7 @@ namespace DorvaRex.Common
         {
             int ConState = 0;
             // The flags the call writes into ConState are ignored; only its return value decides.
-            if (!InternetGetConnectedState(ref ConState, 0)) return false;
-            return true;
+            return InternetGetConnectedState(ref ConState, 0);
         }
     }
 }
