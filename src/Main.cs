@@ -117,7 +117,7 @@ namespace DorvaRex
         /*
          *H.网络Flash
          */
-        private DorvaRex.OpenNetFlash NetFlashPath = null;
+        private DorvaRex.OpenNetFlash NetFlashDialog = null;
 
         /*
          *I.Flash全屏时窗体是否由普通状态最大化
@@ -385,7 +385,7 @@ namespace DorvaRex
             }
         }
 
-        private Win32API.SCROLLINFO tvImageListScrollInfo()
+        private Win32API.SCROLLINFO TreeViewScrollInfo()
         {
 
             Win32API.SCROLLINFO si = new Win32API.SCROLLINFO();
@@ -399,10 +399,10 @@ namespace DorvaRex
             return si;
         }
 
-        private void SetImageListScroll()
+        private void SetScrollbarFromTreeView()
         {
             Win32API.SCROLLINFO oldscroll;
-            oldscroll = tvImageListScrollInfo();
+            oldscroll = TreeViewScrollInfo();
 
             if (oldscroll.nMax > 0)
             {
@@ -550,7 +550,7 @@ namespace DorvaRex
 
         private void customScrollbar1_Scroll(object sender, EventArgs e)
         {
-            Win32API.SCROLLINFO si = tvImageListScrollInfo();
+            Win32API.SCROLLINFO si = TreeViewScrollInfo();
             si.nPos = customScrollbar1.Value;
             Win32API.SetScrollInfo(treeView1.Handle, (int)Win32API.ScrollBarDirection.SB_VERT, ref si, true);
             Win32API.PostMessage(treeView1.Handle, (int)WindowsMessages.WM_VSCROLL, Win32API.MakeLong(5, (short)si.nPos), 0);
@@ -615,31 +615,31 @@ namespace DorvaRex
 
         private void 打开网络FlashToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            NetFlashPath = new DorvaRex.OpenNetFlash();
-            NetFlashPath.Show();
+            NetFlashDialog = new DorvaRex.OpenNetFlash();
+            NetFlashDialog.Show();
             Thread MyThread = new Thread(PlayNetFlash);
-            MyThread.Start(NetFlashPath);
+            MyThread.Start(NetFlashDialog);
         }
 
         // Each thread waits on its own dialog and ends when that dialog closes without an address.
         private void PlayNetFlash(object Dialog)
         {
-            DorvaRex.OpenNetFlash NetFlashPath = (DorvaRex.OpenNetFlash)Dialog;
+            DorvaRex.OpenNetFlash NetFlashDialog = (DorvaRex.OpenNetFlash)Dialog;
             while (true)
             {
                 Thread.Sleep(500);
-                bool IsClosed = NetFlashPath.IsDisposed;
-                if (NetFlashPath.FilePath.Length > 0)
+                bool IsClosed = NetFlashDialog.IsDisposed;
+                if (NetFlashDialog.FilePath.Length > 0)
                 {
                     if (this.InvokeRequired)
                     {
                         DelegateDownLoad Dd = new DelegateDownLoad(DownLoadNetFlash);
-                        Invoke(Dd, new object[] { NetFlashPath.ThreadNum, NetFlashPath.FilePath, NetFlashPath.LoacalDir, NetFlashPath.FileName, NetFlashPath.ExtName });
+                        Invoke(Dd, new object[] { NetFlashDialog.ThreadNum, NetFlashDialog.FilePath, NetFlashDialog.LoacalDir, NetFlashDialog.FileName, NetFlashDialog.ExtName });
                     }
-                    else DownLoadNetFlash(NetFlashPath.ThreadNum, NetFlashPath.FilePath, NetFlashPath.LoacalDir, NetFlashPath.FileName, NetFlashPath.ExtName);
-                    NetFlashPath = null;
+                    else DownLoadNetFlash(NetFlashDialog.ThreadNum, NetFlashDialog.FilePath, NetFlashDialog.LoacalDir, NetFlashDialog.FileName, NetFlashDialog.ExtName);
+                    NetFlashDialog = null;
                 }
-                if (NetFlashPath == null || IsClosed) break;
+                if (NetFlashDialog == null || IsClosed) break;
             }
         }
 

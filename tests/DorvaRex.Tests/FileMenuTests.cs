@@ -46,9 +46,9 @@ namespace DorvaRex.Tests
                 main.Show();
                 // A dialog cancelled first leaves nothing waiting to take the next dialog's address.
                 Its.Call(main, "打开网络FlashToolStripMenuItem_Click", null, EventArgs.Empty);
-                Its.Call(Its.Get<OpenNetFlash>(main, "NetFlashPath"), "BtnEsc_Click", null, EventArgs.Empty);
+                Its.Call(Its.Get<OpenNetFlash>(main, "NetFlashDialog"), "BtnEsc_Click", null, EventArgs.Empty);
                 Its.Call(main, "打开网络FlashToolStripMenuItem_Click", null, EventArgs.Empty);
-                OpenNetFlash dialog = Its.Get<OpenNetFlash>(main, "NetFlashPath");
+                OpenNetFlash dialog = Its.Get<OpenNetFlash>(main, "NetFlashDialog");
                 TextBox address = Its.Get<TextBox>(dialog, "txtFlashPath");
                 foreach (string refused in new[] { "", "http://127.0.0.1/games/3.txt" })
                 {
@@ -72,7 +72,7 @@ namespace DorvaRex.Tests
 
                 // The address keeps its case; the local name leaves the query out.
                 Its.Call(main, "打开网络FlashToolStripMenuItem_Click", null, EventArgs.Empty);
-                dialog = Its.Get<OpenNetFlash>(main, "NetFlashPath");
+                dialog = Its.Get<OpenNetFlash>(main, "NetFlashDialog");
                 Its.Get<TextBox>(dialog, "txtFlashPath").Text = "http://127.0.0.1/games/Race.swf?v=1";
                 Its.Call(dialog, "BtnSure_Click", null, EventArgs.Empty);
                 local = StandIns.BaseDir + "Data\\race.EvbeVex";
