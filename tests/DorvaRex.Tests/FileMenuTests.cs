@@ -18,7 +18,7 @@ namespace DorvaRex.Tests
         }
 
         [Fact]
-        public void Job7_OpenLocalFlashPlaysAndLogsTheChosenFile()
+        public void OpenLocalFlashPlaysAndLogsTheChosenFile()
         {
             Its.Clean();
             string chosen = Path.Combine(Sites.WebRoot, "games", "1.swf");
@@ -37,7 +37,7 @@ namespace DorvaRex.Tests
         }
 
         [Fact]
-        public void Job8_OpenWebFlashChecksTheAddressThenDownloadsPlaysAndLogsIt()
+        public void OpenWebFlashChecksTheAddressThenDownloadsPlaysAndLogsIt()
         {
             Its.Clean();
             File.Copy(Path.Combine(Sites.WebRoot, "games", "3.swf"), Path.Combine(Sites.WebRoot, "games", "Race.swf"), true);

@@ -38,7 +38,7 @@ namespace DorvaRex.Tests
         }
 
         [Fact]
-        public void Job3_OpeningACategoryListsItsGamesMostHitsFirstWithLongTitlesCut()
+        public void OpeningACategoryListsItsGamesMostHitsFirstWithLongTitlesCut()
         {
             Its.Clean();
             using (Main main = Its.LoadedMain())
@@ -77,7 +77,7 @@ namespace DorvaRex.Tests
         }
 
         [Fact]
-        public void Job4_PlayingAListedGameDownloadsItFollowsWithTheProgressBarPlaysLogsAndCountsIt()
+        public void PlayingAListedGameDownloadsItFollowsWithTheProgressBarPlaysLogsAndCountsIt()
         {
             Its.Clean();
             using (Main main = Its.LoadedMain())
@@ -104,7 +104,7 @@ namespace DorvaRex.Tests
         }
 
         [Fact]
-        public void Job4_AGameAlreadyInDataWithTheSiteSizeIsPlayedFromData()
+        public void AGameAlreadyInDataWithTheSiteSizeIsPlayedFromData()
         {
             Its.Clean();
             using (Main main = Its.LoadedMain())
@@ -122,7 +122,7 @@ namespace DorvaRex.Tests
         }
 
         [Fact]
-        public void Job5_AFailedDownloadPlaysTheWebAddress()
+        public void AFailedDownloadPlaysTheWebAddress()
         {
             Its.Clean();
             using (Main main = Its.LoadedMain())
@@ -137,7 +137,7 @@ namespace DorvaRex.Tests
         }
 
         [Fact]
-        public void Job6_AGameFromThePlayedNodeIsReplayed()
+        public void AGameFromThePlayedNodeIsReplayed()
         {
             Its.Clean();
             string played = Path.Combine(Sites.WebRoot, "games", "3.swf");

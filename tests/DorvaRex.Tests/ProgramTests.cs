@@ -33,7 +33,7 @@ namespace DorvaRex.Tests
         }
 
         [Fact]
-        public void Job1_MainShowsItsPartsAndASecondCopyExits()
+        public void MainShowsItsPartsAndASecondCopyExits()
         {
             using (Main main = new Main())
             {
@@ -65,7 +65,7 @@ namespace DorvaRex.Tests
         }
 
         [Fact]
-        public void Job2_TreeAtStartHoldsThePlayedGamesThenTheCategoriesAndCountsTheStart()
+        public void TreeAtStartHoldsThePlayedGamesThenTheCategoriesAndCountsTheStart()
         {
             Its.Clean();
             string played = StandIns.BaseDir + "Loading.EvbeVex";
@@ -86,7 +86,7 @@ namespace DorvaRex.Tests
         }
 
         [Fact]
-        public void Job2_WithNoDatabaseTheTreeHasNoCategories()
+        public void WithNoDatabaseTheTreeHasNoCategories()
         {
             Its.Clean();
             Sites.StopDatabase();
@@ -102,7 +102,7 @@ namespace DorvaRex.Tests
         }
 
         [Fact]
-        public void Job13_SkinnedScrollBarMovesTheTree()
+        public void SkinnedScrollBarMovesTheTree()
         {
             using (Main main = new Main())
             {

@@ -16,7 +16,7 @@ namespace DorvaRex.Tests
         }
 
         [Fact]
-        public void Job9_HidingTheTreeAndTheIntroductionWidensTheFlashArea()
+        public void HidingTheTreeAndTheIntroductionWidensTheFlashArea()
         {
             using (Main main = new Main())
             {
@@ -37,7 +37,7 @@ namespace DorvaRex.Tests
         }
 
         [Fact]
-        public void Job10_TheFrameButtonsTitleEscAndBorderWorkTheWindow()
+        public void TheFrameButtonsTitleEscAndBorderWorkTheWindow()
         {
             using (Main main = new Main())
             using (Bitmap canvas = new Bitmap(main.Width, main.Height))
@@ -77,7 +77,7 @@ namespace DorvaRex.Tests
         }
 
         [Fact]
-        public void Job11_ATrayLeftClickShowsTheWindowAgain()
+        public void ATrayLeftClickShowsTheWindowAgain()
         {
             using (Main main = new Main())
             {
@@ -90,7 +90,7 @@ namespace DorvaRex.Tests
         }
 
         [Fact]
-        public void Job12_AboutShowsTheMessageUnderTheProgramsTitle()
+        public void AboutShowsTheMessageUnderTheProgramsTitle()
         {
             using (Main main = new Main())
             {
@@ -106,7 +106,7 @@ namespace DorvaRex.Tests
         }
 
         [Fact]
-        public void Job14_ADoubleClickOnTheFlashAreaTogglesFullScreenAndEscLeavesIt()
+        public void ADoubleClickOnTheFlashAreaTogglesFullScreenAndEscLeavesIt()
         {
             using (Main main = new Main())
             {
