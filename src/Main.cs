@@ -622,24 +622,24 @@ namespace DorvaRex
         }
 
         // Each thread waits on its own dialog and ends when that dialog closes without an address.
-        private void PlayNetFlash(object Dialog)
+        private void PlayNetFlash(object State)
         {
-            DorvaRex.OpenNetFlash NetFlashDialog = (DorvaRex.OpenNetFlash)Dialog;
+            DorvaRex.OpenNetFlash Dialog = (DorvaRex.OpenNetFlash)State;
             while (true)
             {
                 Thread.Sleep(500);
-                bool IsClosed = NetFlashDialog.IsDisposed;
-                if (NetFlashDialog.FilePath.Length > 0)
+                bool IsClosed = Dialog.IsDisposed;
+                if (Dialog.FilePath.Length > 0)
                 {
                     if (this.InvokeRequired)
                     {
                         DelegateDownLoad Dd = new DelegateDownLoad(DownLoadNetFlash);
-                        Invoke(Dd, new object[] { NetFlashDialog.ThreadNum, NetFlashDialog.FilePath, NetFlashDialog.LoacalDir, NetFlashDialog.FileName, NetFlashDialog.ExtName });
+                        Invoke(Dd, new object[] { Dialog.ThreadNum, Dialog.FilePath, Dialog.LoacalDir, Dialog.FileName, Dialog.ExtName });
                     }
-                    else DownLoadNetFlash(NetFlashDialog.ThreadNum, NetFlashDialog.FilePath, NetFlashDialog.LoacalDir, NetFlashDialog.FileName, NetFlashDialog.ExtName);
-                    NetFlashDialog = null;
+                    else DownLoadNetFlash(Dialog.ThreadNum, Dialog.FilePath, Dialog.LoacalDir, Dialog.FileName, Dialog.ExtName);
+                    Dialog = null;
                 }
-                if (NetFlashDialog == null || IsClosed) break;
+                if (Dialog == null || IsClosed) break;
             }
         }
 
